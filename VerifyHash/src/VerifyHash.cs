@@ -34,15 +34,15 @@ public class VerifyHash {
             cs.Write(passwdBin, 0, passwdBin.Length);
             cs.Write(saltBin, 0, saltBin.Length);
             cs.Close();
-            byte [] v = alg.Hash;
+            byte [] computedHash = alg.Hash;
 
             bool match=false;
             bool mismatch=false;
 
             hashBin=Convert.FromBase64String(hash);
-            if( v.Length==hashBin.Length ) {
-                for(int i=0; i < v.Length; i++ )
-                    if( v[i]!=hashBin[i] ) {
+            if( computedHash.Length==hashBin.Length ) {
+                for(int i=0; i < computedHash.Length; i++ )
+                    if( computedHash[i]!=hashBin[i] ) {
                         mismatch=true;
                         break;
                     }
