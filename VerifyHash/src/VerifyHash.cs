@@ -27,7 +27,7 @@ public class VerifyHash {
             hash=hashBlob.Substring(0,loc);
             salt=hashBlob.Substring(loc+1);
             saltBin=Convert.FromBase64String(salt);
-            passwdBin=System.Text.Encoding.Unicode.GetBytes(args[0]);
+            passwdBin=System.Text.Encoding.Unicode.GetBytes(passwd);
             HashAlgorithm alg=SHA1.Create();
 
             CryptoStream cs = new CryptoStream(Stream.Null, alg, CryptoStreamMode.Write);
